@@ -1,0 +1,105 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class GamblingAnimation : MonoBehaviour
+{
+	public static GamblingAnimation instance;
+	public Animation buttonPlayAnimation;
+	public Animator uiAnimator;
+	public GameObject buttonBack;
+	public GameObject punchHelper;
+	public ParticleSystem presentParticles;
+	public Transform coinRespawnPoint;
+	public GameObject refundedCoinPrefab;
+	public List<GameObject> refundedCoins;
+
+	void Awake()
+	{
+		Singleton();
+	}
+
+	void Singleton()
+	{
+		if (instance == null)
+		{
+			instance = this;
+		}
+	}
+
+	/// <summary>
+	/// The coin registers itself in refundedCoins through RefundCoinLauncher.Start.
+	/// </summary>
+	public void SpawnRefundedCoin()
+	{
+		GameObject _coin = (GameObject)Instantiate(refundedCoinPrefab, coinRespawnPoint.position, Quaternion.identity);
+	}
+
+	/// <summary>
+	/// Null checks skip coins already destroyed elsewhere; the list is always emptied.
+	/// </summary>
+	public void CleanAllCoins()
+	{
+		foreach (GameObject coin in refundedCoins)
+		{
+			if (coin != null)
+			{
+				Destroy(coin);
+			}
+		}
+		refundedCoins.Clear();
+	}
+
+	public void BurstParticles()
+	{
+		presentParticles.Emit(30);
+	}
+
+	public void ButtonPlayPopdown()
+	{
+		buttonPlayAnimation.Play("popdown");
+	}
+
+	public void ButtonPlayPopup()
+	{
+		// The button is reactivated first, since ButtonPlayHide deactivated it and a disabled
+		// Animation does not play.
+		buttonPlayAnimation.gameObject.SetActive(true);
+
+		buttonPlayAnimation.Play("popup_long");
+	}
+
+	public void ButtonPlayHide()
+	{
+		buttonPlayAnimation.gameObject.SetActive(false);
+	}
+
+	public void ButtonBackHide()
+	{
+		buttonBack.SetActive(false);
+	}
+
+	public void ButtonBackShow()
+	{
+		buttonBack.SetActive(true);
+	}
+
+	public void ShowPunchHelper()
+	{
+		punchHelper.SetActive(true);
+	}
+
+	public void HidePunchHelper()
+	{
+		punchHelper.SetActive(false);
+	}
+
+	public void FadeMachineIn()
+	{
+		uiAnimator.SetTrigger("fadein");
+	}
+
+	public void FadeMachineOut()
+	{
+		uiAnimator.SetTrigger("fadeout");
+	}
+}
