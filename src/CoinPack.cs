@@ -1,0 +1,8 @@
+public enum CoinPack
+{
+	Smallest,
+	Small,
+	Middle,
+	Big,
+	Large
+}

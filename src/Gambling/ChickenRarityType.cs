@@ -1,0 +1,9 @@
+namespace Gambling
+{
+	public enum ChickenRarityType
+	{
+		Regular,
+		Rare,
+		Epic
+	}
+}

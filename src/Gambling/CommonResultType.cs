@@ -1,0 +1,8 @@
+namespace Gambling
+{
+	public enum CommonResultType
+	{
+		NewChicken,
+		Duplicate
+	}
+}

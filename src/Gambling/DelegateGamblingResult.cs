@@ -1,0 +1,4 @@
+namespace Gambling
+{
+	public delegate void DelegateGamblingResult(CommonResultType _common, ConcreteResultType _concrete);
+}

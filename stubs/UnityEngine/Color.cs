@@ -1,0 +1,22 @@
+// Stand-in for Unity's Color: r, g, b, a.
+namespace UnityEngine
+{
+	public struct Color
+	{
+		public float r;
+		public float g;
+		public float b;
+		public float a;
+
+		public Color(float _r, float _g, float _b, float _a)
+		{
+			r = _r;
+			g = _g;
+			b = _b;
+			a = _a;
+		}
+
+		public static Color red { get { return new Color(1f, 0f, 0f, 1f); } }
+		public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
+	}
+}

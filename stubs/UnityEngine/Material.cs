@@ -1,0 +1,7 @@
+// Stand-in for Unity's Material: a named placeholder.
+namespace UnityEngine
+{
+	public class Material : Object
+	{
+	}
+}
