@@ -22,7 +22,7 @@ public abstract class GameTest : IDisposable
 	}
 
 	/// <summary>
-	/// Runs the commands; none may report an error.
+	/// Runs the commands; none may report an error, nor any script an exception.
 	/// </summary>
 	protected void Run( params string[] _lines )
 	{
@@ -30,6 +30,7 @@ public abstract class GameTest : IDisposable
 		{
 			host.Run( _line );
 			Assert.DoesNotContain( "error:", Log );
+			Assert.DoesNotContain( "Exception:", Log );
 		}
 	}
 
