@@ -11,6 +11,7 @@ namespace CylaLin
 		public static BillingManager instance;
 
 		public bool connected = true;
+		public float secondsToAnswer = 1f;
 		public GameObject purchasingProcessPopupPrefab;
 
 		public string priceOfCoinpackSmallest;
@@ -74,14 +75,14 @@ namespace CylaLin
 		}
 
 		/// <summary>
-		/// The popup shows for a second while the store "answers", then the store refuses the
-		/// payment and the popup is closed.
+		/// The popup shows for secondsToAnswer (a second) while the store "answers", then the store
+		/// refuses the payment and the popup is closed.
 		/// </summary>
 		IEnumerator Coroutine_Purchase(string _product)
 		{
 			GameObject _popup = Instantiate(purchasingProcessPopupPrefab, Vector3.zero, Quaternion.identity) as GameObject;
 
-			yield return new WaitForSeconds(1f);
+			yield return new WaitForSeconds(secondsToAnswer);
 
 			Debug.Log("billing: the store refused the payment for " + _product + "; nothing is credited");
 

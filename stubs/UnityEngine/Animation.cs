@@ -15,6 +15,11 @@ namespace UnityEngine
 			get { return playback != null && !playback.stopped; }
 		}
 
+		public bool IsPlaying(string _name)
+		{
+			return isPlaying && clipNames[clips.IndexOf(playback.clip)] == _name;
+		}
+
 		public void AddClip(AnimationClip _clip, string _newName)
 		{
 			clips.Add(_clip);

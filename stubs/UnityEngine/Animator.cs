@@ -18,6 +18,11 @@ namespace UnityEngine
 			}
 		}
 
+		public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int _layerIndex)
+		{
+			return playback == null ? new AnimatorClipInfo[0] : new AnimatorClipInfo[] { new AnimatorClipInfo { clip = playback.clip } };
+		}
+
 		internal void Enter()
 		{
 			if (playback == null)
