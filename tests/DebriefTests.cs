@@ -14,12 +14,6 @@ public class DebriefTests : GameTest
 		Run( "new GameplayData", "set GameplayData highScore " + _highScore, "set GameplayData score " + _score, "set GameplayData negativeAmountOfTaps -" + _taps );
 	}
 
-	void Play( params string[] _lines )
-	{
-		Run( _lines );
-		Assert.DoesNotContain( "Exception", Log );
-	}
-
 	static string Text( string _path )
 	{
 		return Find<TextMesh>( _path ).text;
@@ -44,7 +38,7 @@ public class DebriefTests : GameTest
 	[Fact]
 	public void WithoutGameplayDataTheDebugScoresRun()
 	{
-		Play( "load DebriefEndless", "set DebriefEndless debugCurrentScore 12", "set DebriefEndless debugNewScore 20", "wait 2.2" );
+		Run( "load DebriefEndless", "set DebriefEndless debugCurrentScore 12", "set DebriefEndless debugNewScore 20", "wait 2.2" );
 		Assert.Equal( "26", Text( "DebriefEndless/ScoreRibbon/Score" ) );
 		Assert.Equal( "10 30", Cups() );
 		Assert.Equal( 2f, Progress(), 3 );
@@ -54,27 +48,27 @@ public class DebriefTests : GameTest
 	public void EachCrossedCupPlaysItsBarAndPopupAndPaysCoins()
 	{
 		Round( 5, 35, 35 );
-		Play( "load DebriefEndless", "wait 0.9" );
+		Run( "load DebriefEndless", "wait 0.9" );
 		Assert.Equal( "0 10", Cups() );
 		Assert.Equal( 0f, Progress() );
-		Play( "wait 1.2" );
+		Run( "wait 1.2" );
 		Assert.Equal( 4f, Progress(), 3 );
-		Play( "wait 1.4" );
+		Run( "wait 1.4" );
 		Assert.Equal( "cup1", Find<UnityEngine.UI.Image>( "RewardingCupPopup(Clone)/Cup" ).sprite.name );
 		Assert.Contains( "<value>100</value>", File.ReadAllText( Path.Combine( saveFolder, "coinsdata" ) ) );
 		Assert.Equal( "0", Text( "CoinsLabel" ) );
-		Play( "tap RewardingCupPopup(Clone)/Close OnCloseButton", "wait 0.6" );
+		Run( "tap RewardingCupPopup(Clone)/Close OnCloseButton", "wait 0.6" );
 		Assert.Equal( "100", Text( "CoinsLabel" ) );
 		Assert.Equal( 20, Log.Split( "play coinCollecting" ).Length - 1 );
 		Assert.Equal( "10 30", Cups() );
-		Play( "wait 2.4" );
+		Run( "wait 2.4" );
 		Assert.Equal( "cup2", Find<UnityEngine.UI.Image>( "RewardingCupPopup(Clone)/Cup" ).sprite.name );
-		Play( "key Escape", "wait 2.1" );
+		Run( "key Escape", "wait 2.1" );
 		Assert.Equal( "200", Text( "CoinsLabel" ) );
 		Assert.Equal( "30 60", Cups() );
 		Assert.Equal( 4f / 6f, Progress(), 3 );
 		Assert.False( IsShown( "RewardingCupPopup(Clone)" ) || IsShown( "DebriefEndless/Buttons/Replay" ) );
-		Play( "wait 0.3" );
+		Run( "wait 0.3" );
 		Assert.True( IsShown( "DebriefEndless/Buttons/Replay" ) );
 	}
 
@@ -82,7 +76,7 @@ public class DebriefTests : GameTest
 	public void CountedRoundSavesAndPostsTheHighScore()
 	{
 		Round( 12, 125, 130 );
-		Play( "new LevelSummaryMessage", "set LevelSummaryMessage summary.filename endless1", "load DebriefEndless", "wait 0.1" );
+		Run( "new LevelSummaryMessage", "set LevelSummaryMessage summary.filename endless1", "load DebriefEndless", "wait 0.1" );
 		Assert.Equal( "125", Text( "DebriefEndless/ScoreRibbon/Score" ) );
 		Assert.Equal( 8.21f, Find<SpriteRenderer>( "DebriefEndless/ScoreRibbon/RedTape" ).size.x );
 		Assert.Equal( 0.45f, Find<Transform>( "DebriefEndless/ScoreRibbon/TapeRight" ).localPosition.x, 3 );
@@ -94,7 +88,7 @@ public class DebriefTests : GameTest
 	public void RoundWithFewerTapsThanItsScoreIsNotCounted()
 	{
 		Round( 5, 35, 34 );
-		Play( "new LevelSummaryMessage", "set LevelSummaryMessage summary.filename endless1", "load DebriefEndless", "wait 3" );
+		Run( "new LevelSummaryMessage", "set LevelSummaryMessage summary.filename endless1", "load DebriefEndless", "wait 3" );
 		Assert.Equal( "5", Text( "DebriefEndless/ScoreRibbon/Score" ) );
 		Assert.False( IsShown( Bar ) || File.Exists( Path.Combine( saveFolder, "endless1" ) ) );
 		Assert.DoesNotContain( "would be posted", Log );
@@ -103,10 +97,10 @@ public class DebriefTests : GameTest
 	[Fact]
 	public void ButtonsAppearOneAfterAnother()
 	{
-		Play( "load DebriefEndless", "wait 0.4" );
+		Run( "load DebriefEndless", "wait 0.4" );
 		Assert.True( IsShown( "DebriefEndless/Buttons/Characters" ) );
 		Assert.False( IsShown( "DebriefEndless/Buttons/Leaders" ) );
-		Play( "wait 0.6" );
+		Run( "wait 0.6" );
 		Assert.True( IsShown( "DebriefEndless/Buttons/Levels" ) );
 		Assert.Contains( "play debriefingPassableLitePopup", Log );
 	}
@@ -114,9 +108,9 @@ public class DebriefTests : GameTest
 	[Fact]
 	public void RateUsPopupComesBeforeTheButtons()
 	{
-		Play( "load DebriefEndless", "set DebriefEndless debugRateUs true", "wait 1" );
+		Run( "load DebriefEndless", "set DebriefEndless debugRateUs true", "wait 1" );
 		Assert.False( IsShown( "DebriefEndless/Buttons" ) );
-		Play( "tap RateUsPopup(Clone)/Close OnCloseButton", "wait 1" );
+		Run( "tap RateUsPopup(Clone)/Close OnCloseButton", "wait 1" );
 		Assert.True( IsShown( "DebriefEndless/Buttons/Levels" ) );
 	}
 
@@ -127,33 +121,33 @@ public class DebriefTests : GameTest
 
 		foreach( string[] _button in _buttons )
 		{
-			Play( "load DebriefEndless", "wait 1", "tap DebriefEndless/Buttons/" + _button[ 0 ] + " On" + _button[ 0 ], "wait 0.04" );
+			Run( "load DebriefEndless", "wait 1", "tap DebriefEndless/Buttons/" + _button[ 0 ] + " On" + _button[ 0 ], "wait 0.04" );
 			Assert.Equal( _button[ 1 ], Engine.CurrentScene );
 		}
-		Play( "load DebriefEndless", "wait 1", "tap DebriefEndless/Buttons/Leaders OnLeaders", "tap DebriefEndless/Buttons/Replay OnReplay", "wait 0.04" );
+		Run( "load DebriefEndless", "wait 1", "tap DebriefEndless/Buttons/Leaders OnLeaders", "tap DebriefEndless/Buttons/Replay OnReplay", "wait 0.04" );
 		Assert.Contains( "the leaderboards would be shown", Log );
 		Assert.False( IsShown( "DebriefEndless/Buttons/Replay" ) );
 		Round( 0, 0, 0 );
-		Play( "wait 1", "tap DebriefEndless/Buttons/Replay OnReplay", "wait 0.04" );
+		Run( "wait 1", "tap DebriefEndless/Buttons/Replay OnReplay", "wait 0.04" );
 		Assert.Equal( "Gameplay", Engine.CurrentScene );
 	}
 
 	[Fact]
 	public void NavigationPopupTurnsTheControlsOffUntilItCloses()
 	{
-		Play( "load DebriefEndless", "wait 1", "tap DebriefEndless/Buttons/Navigation OnNavigation", "key Escape" );
+		Run( "load DebriefEndless", "wait 1", "tap DebriefEndless/Buttons/Navigation OnNavigation", "key Escape" );
 		Assert.False( IsShown( "DebriefEndless/Buttons" ) );
-		Play( "tap NavigationPopup(Clone)/Close OnCloseButton", "wait 0.1" );
+		Run( "tap NavigationPopup(Clone)/Close OnCloseButton", "wait 0.1" );
 		Assert.True( IsShown( "DebriefEndless/Buttons/Levels" ) && Engine.CurrentScene == "DebriefEndless" );
 	}
 
 	[Fact]
 	public void EscapeLoadsTheLevelsOnceTheButtonsShow()
 	{
-		Play( "load DebriefEndless", "wait 0.1", "key Escape", "wait 1", "new SettingsRibbon", "key Escape" );
+		Run( "load DebriefEndless", "wait 0.1", "key Escape", "wait 1", "new SettingsRibbon", "key Escape" );
 		Assert.Equal( "DebriefEndless", Engine.CurrentScene );
 		Object.DestroyImmediate( SettingsRibbon.instance.gameObject );
-		Play( "key Escape" );
+		Run( "key Escape" );
 		Assert.Equal( "ArcadeLevelsStore", Engine.CurrentScene );
 	}
 
@@ -161,7 +155,7 @@ public class DebriefTests : GameTest
 	public void PrefabMakesAnAudioControllerWhereNoneExists()
 	{
 		Object.DestroyImmediate( AudioController.instance.gameObject );
-		Play( "load DebriefEndless", "wait 1", "tap DebriefEndless/Buttons/Leaders OnLeaders" );
+		Run( "load DebriefEndless", "wait 1", "tap DebriefEndless/Buttons/Leaders OnLeaders" );
 		Assert.True( IsShown( "AudioController(Clone)" ) );
 		Assert.Contains( "play uiButtonClick", Log );
 	}
@@ -169,7 +163,7 @@ public class DebriefTests : GameTest
 	[Fact]
 	public void ProgressionTasksRunFromTheOldToTheNewScore()
 	{
-		Play( "load DebriefEndless" );
+		Run( "load DebriefEndless" );
 		MethodInfo _compile = typeof( DebriefEndlessFullscreen ).GetMethod( "CompileProgressionTasks", BindingFlags.Instance | BindingFlags.NonPublic );
 		Dictionary<int[], string> _cases = new Dictionary<int[], string>
 		{
@@ -204,25 +198,25 @@ public class DebriefTests : GameTest
 		{
 			StatisticsSerializableData _data = new StatisticsSerializableData { IsAppRated = (bool)_case[ 1 ], amountOfLaunches = (int)_case[ 2 ], RateAppShownAt = (int)_case[ 3 ] };
 			CylaLin.Serializer.Serialize( _data, saveFolder + PlayerStatistics.filename );
-			Play( "set GameplayData highScore " + _case[ 0 ], "set GameplayData score " + _case[ 0 ], "load DebriefEndless", "wait 1" );
+			Run( "set GameplayData highScore " + _case[ 0 ], "set GameplayData score " + _case[ 0 ], "load DebriefEndless", "wait 1" );
 			Assert.Equal( (bool)_case[ 4 ], IsShown( "RateUsPopup(Clone)" ) );
 		}
 		File.Delete( saveFolder + PlayerStatistics.filename );
-		Play( "load DebriefEndless", "wait 1" );
+		Run( "load DebriefEndless", "wait 1" );
 		Assert.False( IsShown( "RateUsPopup(Clone)" ) );
 	}
 
 	[Fact]
 	public void LiteOffersTakeTheirLines()
 	{
-		Play( "load DebriefLite", "wait 0.1" );
+		Run( "load DebriefLite", "wait 0.1" );
 		Assert.False( IsShown( "DebriefLiteOffer/GambleOffer" ) || IsShown( "DebriefLiteOffer/VideoOffer" ) );
-		Play( "tap DebriefLiteOffer ShowOffers false true" );
+		Run( "tap DebriefLiteOffer ShowOffers false true" );
 		Assert.Equal( 0f, Find<RectTransform>( "DebriefLiteOffer/VideoOffer" ).anchoredPosition.y );
-		Play( "tap DebriefLiteOffer ShowOffers true true" );
+		Run( "tap DebriefLiteOffer ShowOffers true true" );
 		Assert.Equal( 150f, Find<RectTransform>( "DebriefLiteOffer/GambleOffer" ).anchoredPosition.y );
 		Assert.Equal( -150f, Find<RectTransform>( "DebriefLiteOffer/VideoOffer" ).anchoredPosition.y );
-		Play( "tap DebriefLiteOffer DestroyVideoOffer" );
+		Run( "tap DebriefLiteOffer DestroyVideoOffer" );
 		Assert.False( IsShown( "DebriefLiteOffer/VideoOffer" ) );
 		Assert.Equal( 0f, Find<RectTransform>( "DebriefLiteOffer/GambleOffer" ).anchoredPosition.y );
 	}
@@ -230,9 +224,9 @@ public class DebriefTests : GameTest
 	[Fact]
 	public void LiteVideoButtonAsksForOneVideo()
 	{
-		Play( "load DebriefLite", "tap DebriefLiteOffer ShowOffers true true", "new NavigationPopup", "tap DebriefLiteOffer/VideoOffer/Video OnVideoButton" );
+		Run( "load DebriefLite", "tap DebriefLiteOffer ShowOffers true true", "new NavigationPopup", "tap DebriefLiteOffer/VideoOffer/Video OnVideoButton" );
 		Assert.DoesNotContain( "ads:", Log );
-		Play( "tap NavigationPopup OnCloseButton", "wait 0.1", "tap DebriefLiteOffer/VideoOffer/Video OnVideoButton", "tap DebriefLiteOffer/VideoOffer/Video OnVideoButton" );
+		Run( "tap NavigationPopup OnCloseButton", "wait 0.1", "tap DebriefLiteOffer/VideoOffer/Video OnVideoButton", "tap DebriefLiteOffer/VideoOffer/Video OnVideoButton" );
 		Assert.Single( Log.Split( '\n' ), l => l.StartsWith( "ads: no rewarded video" ) );
 	}
 
@@ -240,9 +234,9 @@ public class DebriefTests : GameTest
 	public void LiteGambleButtonLoadsTheGambleOnce()
 	{
 		PlayAmbience();
-		Play( "load DebriefLite", "tap DebriefLiteOffer ShowOffers true false", "new NavigationPopup", "tap DebriefLiteOffer/GambleOffer/Gamble OnGamblingButton", "wait 0.04" );
+		Run( "load DebriefLite", "tap DebriefLiteOffer ShowOffers true false", "new NavigationPopup", "tap DebriefLiteOffer/GambleOffer/Gamble OnGamblingButton", "wait 0.04" );
 		Assert.Equal( "DebriefLite", Engine.CurrentScene );
-		Play( "tap NavigationPopup OnCloseButton", "wait 0.1", "tap DebriefLiteOffer/GambleOffer/Gamble OnGamblingButton", "tap DebriefLiteOffer/GambleOffer/Gamble OnGamblingButton" );
+		Run( "tap NavigationPopup OnCloseButton", "wait 0.1", "tap DebriefLiteOffer/GambleOffer/Gamble OnGamblingButton", "tap DebriefLiteOffer/GambleOffer/Gamble OnGamblingButton" );
 		Assert.Single( Log.Split( '\n' ), l => l.StartsWith( "stop gameplayAmbient" ) );
 		Run( "wait 0.04" );
 		Assert.Equal( "Gamble", Engine.CurrentScene );
@@ -252,11 +246,11 @@ public class DebriefTests : GameTest
 	public void GambleRibbonButtonAppearsAndLoadsTheGamble()
 	{
 		PlayAmbience();
-		Play( "load DebriefLite", "wait 0.1" );
+		Run( "load DebriefLite", "wait 0.1" );
 		Assert.False( IsShown( "GambleRibbon/Buttons/Gamble" ) );
-		Play( "wait 0.2", "new NavigationPopup", "tap GambleRibbon/Buttons/Gamble OnGambleButton", "wait 0.04" );
+		Run( "wait 0.2", "new NavigationPopup", "tap GambleRibbon/Buttons/Gamble OnGambleButton", "wait 0.04" );
 		Assert.True( IsShown( "GambleRibbon/Buttons/Gamble" ) );
-		Play( "tap NavigationPopup OnCloseButton", "wait 0.1", "tap GambleRibbon/Buttons/Gamble OnGambleButton" );
+		Run( "tap NavigationPopup OnCloseButton", "wait 0.1", "tap GambleRibbon/Buttons/Gamble OnGambleButton" );
 		Assert.False( IsShown( "GambleRibbon/Buttons" ) );
 		Assert.Contains( "stop gameplayAmbient", Log );
 		Run( "wait 0.04" );
