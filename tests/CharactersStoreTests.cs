@@ -33,7 +33,7 @@ public class CharactersStoreTests : GameTest
 		Assert.Equal( "100", Kit( "ChickenHuman" ).itemInterfaceComponent.coinsPriceLabel.text );
 		Assert.Equal( "150", Kit( "ChickenPale" ).itemInterfaceComponent.coinsPriceLabel.text );
 		Assert.Equal( "200", Kit( "ChickenCop" ).itemInterfaceComponent.coinsPriceLabel.text );
-		Assert.Equal( "120", Find<TextMesh>( "CharactersStore/Buttons/Coins/CoinsLabel" ).text );
+		Assert.Equal( "120", Label( "CharactersStore/Buttons/Coins/CoinsLabel" ) );
 		Assert.Contains( "play characterStoreMusic", Log );
 	}
 
@@ -67,7 +67,7 @@ public class CharactersStoreTests : GameTest
 		Assert.True( CharacterSerializableData.Load( "chr_pale" )._isPurchased );
 		Assert.True( CharactersList.instance.GetCharacterItemByConcreteType( ConcreteResultType.ChickenPale ).isOwned );
 		Assert.Equal( 20, EggsStorage.instance.GetEggs() );
-		Assert.Equal( "20", Find<UnityEngine.UI.Text>( "CharactersStore/Eggs" ).text );
+		Assert.Equal( "20", Label( "CharactersStore/Eggs" ) );
 		Assert.Equal( "highlight", Kit( "ChickenPale" ).itemMesh.material.name );
 		Assert.True( IsShown( "Store/ChickenPale/Interface(Clone)/Play" ) );
 

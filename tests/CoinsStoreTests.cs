@@ -21,11 +21,6 @@ public class CoinsStoreTests : GameTest
 		return Log.Split( _line ).Length - 1;
 	}
 
-	static string Text( string _path )
-	{
-		return Find<TextMesh>( _path ).text;
-	}
-
 	static string Clip( string _path )
 	{
 		return Find<Animator>( _path ).GetCurrentAnimatorClipInfo( 0 )[ 0 ].clip.name;
@@ -40,13 +35,13 @@ public class CoinsStoreTests : GameTest
 	public void OpeningShowsSavedWealthPricesAndPlaysMusic()
 	{
 		Run( "set CoinsStorage coinsAmount 1234", "set EggsStorage data.wealth 56", "load CoinsStore", "wait 0.1" );
-		Assert.Equal( "1234", Text( "CoinsStore/Coins" ) );
-		Assert.Equal( "56", Find<Text>( "CoinsStore/Eggs" ).text );
-		Assert.Equal( new[] { "0.99 USD", "1.99 USD", "4.99 USD", "9.99 USD", "19.99 USD" }, packs.Select( p => Text( "Store/" + p + "/Price" ) ) );
+		Assert.Equal( "1234", Label( "CoinsStore/Coins" ) );
+		Assert.Equal( "56", Label( "CoinsStore/Eggs" ) );
+		Assert.Equal( new[] { "0.99 USD", "1.99 USD", "4.99 USD", "9.99 USD", "19.99 USD" }, packs.Select( p => Label( "Store/" + p + "/Price" ) ) );
 		Assert.Contains( "play tutorialMusic", Log );
 
 		Run( "set BillingManager connected false", "load CoinsStore", "wait 0.1" );
-		Assert.All( packs, p => Assert.Equal( "OOPS!", Text( "Store/" + p + "/Price" ) ) );
+		Assert.All( packs, p => Assert.Equal( "OOPS!", Label( "Store/" + p + "/Price" ) ) );
 	}
 
 	[Fact]
@@ -84,7 +79,7 @@ public class CoinsStoreTests : GameTest
 		Assert.False( IsShown( popup ) );
 		Assert.Equal( 1, Count( "refused the payment for coinpack smallest" ) );
 		Assert.Equal( 1, Count( "play uiButtonClick" ) );
-		Assert.Equal( "0", Text( "CoinsStore/Coins" ) );
+		Assert.Equal( "0", Label( "CoinsStore/Coins" ) );
 	}
 
 	[Fact]
@@ -119,10 +114,10 @@ public class CoinsStoreTests : GameTest
 	{
 		Run( "load CoinsStore", "wait 0.1" );
 		Type( "aabbabab" );
-		Assert.Equal( "5000", Text( "CoinsStore/Coins" ) );
+		Assert.Equal( "5000", Label( "CoinsStore/Coins" ) );
 		Assert.Equal( "5000", CylaLin.Serializer.Deserialize<CoinsSerializableData>( saveFolder + "/coinsdata" ).value );
 		Type( "bbaababa" );
-		Assert.Equal( "1000", Find<Text>( "CoinsStore/Eggs" ).text );
+		Assert.Equal( "1000", Label( "CoinsStore/Eggs" ) );
 		Assert.Equal( 1000, WealthSerializableData.Load().GetWealth() );
 		Assert.Equal( 2, Count( "play rewardCoinsEnd" ) );
 		Type( "ababaabb" );
@@ -135,10 +130,10 @@ public class CoinsStoreTests : GameTest
 	{
 		Run( "load CoinsStore", "wait 0.1" );
 		Type( "bbbaabbaabbabab" );
-		Assert.Equal( "5000", Text( "CoinsStore/Coins" ) );
+		Assert.Equal( "5000", Label( "CoinsStore/Coins" ) );
 		Type( "aabbaabab" + "bbaabbaba" );
-		Assert.Equal( "5000", Text( "CoinsStore/Coins" ) );
-		Assert.Equal( "0", Find<Text>( "CoinsStore/Eggs" ).text );
+		Assert.Equal( "5000", Label( "CoinsStore/Coins" ) );
+		Assert.Equal( "0", Label( "CoinsStore/Eggs" ) );
 	}
 
 	[Fact]

@@ -14,14 +14,9 @@ public class DebriefTests : GameTest
 		Run( "new GameplayData", "set GameplayData highScore " + _highScore, "set GameplayData score " + _score, "set GameplayData negativeAmountOfTaps -" + _taps );
 	}
 
-	static string Text( string _path )
-	{
-		return Find<TextMesh>( _path ).text;
-	}
-
 	static string Cups()
 	{
-		return Text( Bar + "/CurrentCupLabel" ) + " " + Text( Bar + "/NextCupLabel" );
+		return Label( Bar + "/CurrentCupLabel" ) + " " + Label( Bar + "/NextCupLabel" );
 	}
 
 	static float Progress()
@@ -39,7 +34,7 @@ public class DebriefTests : GameTest
 	public void WithoutGameplayDataTheDebugScoresRun()
 	{
 		Run( "load DebriefEndless", "set DebriefEndless debugCurrentScore 12", "set DebriefEndless debugNewScore 20", "wait 2.2" );
-		Assert.Equal( "26", Text( "DebriefEndless/ScoreRibbon/Score" ) );
+		Assert.Equal( "26", Label( "DebriefEndless/ScoreRibbon/Score" ) );
 		Assert.Equal( "10 30", Cups() );
 		Assert.Equal( 2f, Progress(), 3 );
 	}
@@ -56,15 +51,15 @@ public class DebriefTests : GameTest
 		Run( "wait 1.4" );
 		Assert.Equal( "cup1", Find<UnityEngine.UI.Image>( "RewardingCupPopup(Clone)/Cup" ).sprite.name );
 		Assert.Contains( "<value>100</value>", File.ReadAllText( Path.Combine( saveFolder, "coinsdata" ) ) );
-		Assert.Equal( "0", Text( "CoinsLabel" ) );
+		Assert.Equal( "0", Label( "CoinsLabel" ) );
 		Run( "tap RewardingCupPopup(Clone)/Close OnCloseButton", "wait 0.6" );
-		Assert.Equal( "100", Text( "CoinsLabel" ) );
+		Assert.Equal( "100", Label( "CoinsLabel" ) );
 		Assert.Equal( 20, Log.Split( "play coinCollecting" ).Length - 1 );
 		Assert.Equal( "10 30", Cups() );
 		Run( "wait 2.4" );
 		Assert.Equal( "cup2", Find<UnityEngine.UI.Image>( "RewardingCupPopup(Clone)/Cup" ).sprite.name );
 		Run( "key Escape", "wait 2.1" );
-		Assert.Equal( "200", Text( "CoinsLabel" ) );
+		Assert.Equal( "200", Label( "CoinsLabel" ) );
 		Assert.Equal( "30 60", Cups() );
 		Assert.Equal( 4f / 6f, Progress(), 3 );
 		Assert.False( IsShown( "RewardingCupPopup(Clone)" ) || IsShown( "DebriefEndless/Buttons/Replay" ) );
@@ -77,7 +72,7 @@ public class DebriefTests : GameTest
 	{
 		Round( 12, 125, 130 );
 		Run( "new LevelSummaryMessage", "set LevelSummaryMessage summary.filename endless1", "load DebriefEndless", "wait 0.1" );
-		Assert.Equal( "125", Text( "DebriefEndless/ScoreRibbon/Score" ) );
+		Assert.Equal( "125", Label( "DebriefEndless/ScoreRibbon/Score" ) );
 		Assert.Equal( 8.21f, Find<SpriteRenderer>( "DebriefEndless/ScoreRibbon/RedTape" ).size.x );
 		Assert.Equal( 0.45f, Find<Transform>( "DebriefEndless/ScoreRibbon/TapeRight" ).localPosition.x, 3 );
 		Assert.Equal( "125", EndlessLevelSerializableData.Load( "endless1" ).highscore );
@@ -89,7 +84,7 @@ public class DebriefTests : GameTest
 	{
 		Round( 5, 35, 34 );
 		Run( "new LevelSummaryMessage", "set LevelSummaryMessage summary.filename endless1", "load DebriefEndless", "wait 3" );
-		Assert.Equal( "5", Text( "DebriefEndless/ScoreRibbon/Score" ) );
+		Assert.Equal( "5", Label( "DebriefEndless/ScoreRibbon/Score" ) );
 		Assert.False( IsShown( Bar ) || File.Exists( Path.Combine( saveFolder, "endless1" ) ) );
 		Assert.DoesNotContain( "would be posted", Log );
 	}

@@ -28,11 +28,6 @@ public class GambleTests : GameTest
 		Play( 12 );
 	}
 
-	static string Label( string _path )
-	{
-		return Find<Text>( _path ).text;
-	}
-
 	int SavedCoins()
 	{
 		return int.Parse( CylaLin.Serializer.Deserialize<CoinsSerializableData>( saveFolder + "/coinsdata" ).value );

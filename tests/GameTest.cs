@@ -44,6 +44,16 @@ public abstract class GameTest : IDisposable
 		return GameObject.Find( _path ).GetComponent<T>();
 	}
 
+	/// <summary>
+	/// The text of the label at that path, a TextMesh or a UI Text.
+	/// </summary>
+	protected static string Label( string _path )
+	{
+		GameObject _object = GameObject.Find( _path );
+		TextMesh _mesh = _object.GetComponent<TextMesh>();
+		return _mesh != null ? _mesh.text : _object.GetComponent<UnityEngine.UI.Text>().text;
+	}
+
 	protected static bool IsShown( string _path )
 	{
 		return GameObject.Find( _path ) != null;
