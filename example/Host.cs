@@ -332,20 +332,24 @@ public class Host
 		}
 	}
 
-	void Show( Transform _transform, int _depth )
+	/// <summary>
+	/// The text of the object's label, a TextMesh or a UI Text; null where it has none.
+	/// </summary>
+	public static string LabelText( GameObject _object )
 	{
-		string _text = null;
-		TextMesh _textMesh = _transform.GetComponent<TextMesh>();
-		Text _uiText = _transform.GetComponent<Text>();
+		TextMesh _textMesh = _object.GetComponent<TextMesh>();
+		Text _uiText = _object.GetComponent<Text>();
 
 		if( _textMesh != null )
 		{
-			_text = _textMesh.text;
+			return _textMesh.text;
 		}
-		else if( _uiText != null )
-		{
-			_text = _uiText.text;
-		}
+		return _uiText != null ? _uiText.text : null;
+	}
+
+	void Show( Transform _transform, int _depth )
+	{
+		string _text = LabelText( _transform.gameObject );
 		Console.WriteLine( new string( ' ', _depth * 2 ) + _transform.name + ( _text != null ? " \"" + _text + "\"" : "" ) );
 
 		for( int i = 0; i < _transform.childCount; i ++ )

@@ -49,9 +49,7 @@ public abstract class GameTest : IDisposable
 	/// </summary>
 	protected static string Label( string _path )
 	{
-		GameObject _object = GameObject.Find( _path );
-		TextMesh _mesh = _object.GetComponent<TextMesh>();
-		return _mesh != null ? _mesh.text : _object.GetComponent<UnityEngine.UI.Text>().text;
+		return Host.LabelText( GameObject.Find( _path ) );
 	}
 
 	protected static bool IsShown( string _path )
