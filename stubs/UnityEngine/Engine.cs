@@ -76,6 +76,7 @@ namespace UnityEngine
 			}
 			Prune();
 			CurrentScene = _name;
+			Debug.Log("scene " + _name);
 			building = true;
 			try
 			{
