@@ -85,10 +85,9 @@ public class CoinsStore : MonoBehaviour
 
 	public void OnBackButton()
 	{
-		StopStoreMusic();
-
 		if( PurchasingProcessPopup.instance == null )
 		{
+			StopStoreMusic();
 			PlayButtonSound();
 
 

@@ -103,7 +103,7 @@ public class DebriefEndlessFullscreen : MonoBehaviour
 		if (GameplayData.instance != null)
 		{
 			// Progression, saving and posting run only when the round passes the tap check; the
-			// high score label shows in both cases.
+			// high score label shows, and control returns, in both cases.
 			if (IsHacked () == false)
 			{
 				// Progression runs before SetHighScore so the old high score is still available as
@@ -112,6 +112,10 @@ public class DebriefEndlessFullscreen : MonoBehaviour
 				GameplayData.instance.SetHighScore (GameplayData.instance.GetScore ());
 				SaveHighscore ();
 				PostHighscore ();
+			}
+			else
+			{
+				ReturnControlToPlayer ();
 			}
 			SetHighScore (GameplayData.instance.GetHighScore ().ToString());
 			ShowNewHighscoreDebrief();

@@ -79,7 +79,9 @@ public class DebriefingArcadeCupProgressbar : MonoBehaviour
 	{
 		int spansRange = end - start;
 		int nowSpans = score - start;
-		float percent = (float)nowSpans / (float)spansRange;
+		// A score at or past the end, or equal bounds, fills the bar to the end point.
+		float percent = spansRange > 0 ? (float)nowSpans / (float)spansRange : 1.0f;
+		if (percent > 1.0f) percent = 1.0f;
 		return endPointTransform.localPosition.x * percent;
 	}
 

@@ -87,6 +87,7 @@ public class DebriefTests : GameTest
 		Assert.Equal( "5", Label( "DebriefEndless/ScoreRibbon/Score" ) );
 		Assert.False( IsShown( Bar ) || File.Exists( Path.Combine( saveFolder, "endless1" ) ) );
 		Assert.DoesNotContain( "would be posted", Log );
+		Assert.True( IsShown( "DebriefEndless/Buttons/Levels" ) );
 	}
 
 	[Fact]
