@@ -13,8 +13,7 @@ public class CharacterSerializableData {
 		Debug.Log ("loading char data: " + _filename);
 		// The file name is joined to persistentDataPath with '/', so callers pass a bare name such
 		// as "chr_classic".
-		var _result = CylaLin.Serializer.Deserialize<CharacterSerializableData> (Application.persistentDataPath + '/' + _filename);
-		return _result;
+		return CylaLin.Serializer.Deserialize<CharacterSerializableData> (Application.persistentDataPath + '/' + _filename);
 	}
 	public static void Save (CharacterSerializableData _dataToSave, string _filename) {
 		Debug.Log ("writing char data: " + _filename + " purchase status: " + _dataToSave._isPurchased.ToString ());

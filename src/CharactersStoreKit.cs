@@ -208,7 +208,7 @@ public class CharactersStoreKit : MonoBehaviour, INTERFACE_SlidingStoreItem
 	
 	void InstantiateItemInterface()
 	{
-		GameObject obj = (GameObject)Instantiate( itemInterfacePrefab, gameObject.transform );
+		GameObject obj = Instantiate( itemInterfacePrefab, gameObject.transform );
 		obj.transform.localPosition = Vector3.zero;
 		
 		itemInterfaceComponent = obj.GetComponent< CharacterStoreItemInterface >();

@@ -6,11 +6,6 @@ public class CoinsStoreChickenTarget : MonoBehaviour
 
 	public Transform[] targets;
 
-	public CoinsStoreChickenTarget()
-	{
-
-	}
-
 	public void ChangeTarget()
 	{
 		int _current = store.GetCurrentIndex();

@@ -217,7 +217,7 @@ public class DebriefEndlessFullscreen : MonoBehaviour
 	{
 		// Tasks are played one at a time; indexOfProgressionTasks points at the current one.
 		CupProgressBarTask task = progressionTasks [indexOfProgressionTasks]; 
-		GameObject _obj = Instantiate (cupProgressBarPrefab, Vector3.zero, Quaternion.identity) as GameObject; 
+		GameObject _obj = Instantiate (cupProgressBarPrefab, Vector3.zero, Quaternion.identity); 
 		DebriefingArcadeCupProgressbar _comp = _obj.GetComponent<DebriefingArcadeCupProgressbar> ();
 		_comp.onProgressComplete = OnProgressBarComplete; 
 		_comp.onProgressCompleteWithAchievement = OnProgressBarCompleteWithAchievement; 
@@ -270,7 +270,7 @@ public class DebriefEndlessFullscreen : MonoBehaviour
 		RewardCoinsToSavedData ();
 		// Read before the popup is created, while the bar object still exists.
 		int _cupSpriteIndex = cupProgressbarObject.GetComponent<DebriefingArcadeCupProgressbar> ().GetIndexOfNextCupSprite ();  
-		GameObject _obj = Instantiate (rewardingCupPopupPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject _obj = Instantiate (rewardingCupPopupPrefab, Vector3.zero, Quaternion.identity);
 		IDestroyingDelegate _del = _obj.GetComponent<IDestroyingDelegate> (); 
 		_del.onDestroy = OnRewardingCupPopupClosed; 
 		RewardingCupPopup _pop = _obj.GetComponent<RewardingCupPopup> (); 
@@ -415,7 +415,7 @@ public class DebriefEndlessFullscreen : MonoBehaviour
 
 	void ShowLogoTransition()
 	{
-		GameObject _obj = Instantiate (transitionWithLogo, Camera.main.transform, false) as GameObject; 
+		Instantiate (transitionWithLogo, Camera.main.transform, false);
 	}
 
 	IEnumerator ShowHighscore_Coroutine()
@@ -475,7 +475,7 @@ public class DebriefEndlessFullscreen : MonoBehaviour
 	IEnumerator Coroutine_RateUsPopup()
 	{
 		yield return new WaitForSeconds (0.5f);
-		GameObject _obj = Instantiate (prefabOfRateUsPopup, Vector3.zero, Quaternion.identity) as GameObject; 
+		GameObject _obj = Instantiate (prefabOfRateUsPopup, Vector3.zero, Quaternion.identity); 
 		IDestroyingDelegate _delegate = _obj.GetComponent<IDestroyingDelegate> (); 
 		if (_delegate != null)
 		{
@@ -571,7 +571,7 @@ public class DebriefEndlessFullscreen : MonoBehaviour
 		PlayButtonSound(); 
 		DisableDebriefControl ();
 
-		GameObject _obj = Instantiate (navigationPopupPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject _obj = Instantiate (navigationPopupPrefab, Vector3.zero, Quaternion.identity);
 		IDestroyingDelegate _del = _obj.GetComponent<IDestroyingDelegate>(); 
 		_del.onDestroy = OnNavigationClosed;
 	}
@@ -594,10 +594,7 @@ public class DebriefEndlessFullscreen : MonoBehaviour
 
 	public void OnLevels()
 	{
-		TransitionController.Instance
-			.SwitchScene(
-				Scenes.ArcadeLevelsStore
-			);
+		TransitionController.Instance.SwitchScene(Scenes.ArcadeLevelsStore);
 	}
 
 	void PlayTransitionSound()

@@ -123,8 +123,7 @@ public class DebriefLiteOffer : MonoBehaviour
         {
             RectTransform rt = gamblingOfferObject.GetComponent<RectTransform>();
 
-            Vector3 setPos = lineMiddlePosition;
-            rt.anchoredPosition = setPos;
+            rt.anchoredPosition = lineMiddlePosition;
         }
     }
 

@@ -32,7 +32,7 @@ public class DebriefingArcadeCupProgressbar : MonoBehaviour
 		// way to endPointTransform.
 		targetx = GetXonProgressLine (_start, _end, _score);
 		// Reaching or passing the upper bound counts as earning the next cup.
-		achievement = _score < _end ? false : true; 	
+		achievement = _score >= _end;	
 
 		progressTransform.localPosition = Vector3.zero; 
 		SetupCupSprites (_start, _end); 
@@ -80,7 +80,7 @@ public class DebriefingArcadeCupProgressbar : MonoBehaviour
 		int spansRange = end - start;
 		int nowSpans = score - start;
 		// A score at or past the end, or equal bounds, fills the bar to the end point.
-		float percent = spansRange > 0 ? (float)nowSpans / (float)spansRange : 1.0f;
+		float percent = spansRange > 0 ? (float)nowSpans / spansRange : 1.0f;
 		if (percent > 1.0f) percent = 1.0f;
 		return endPointTransform.localPosition.x * percent;
 	}

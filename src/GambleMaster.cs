@@ -167,7 +167,7 @@ public class GambleMaster : MonoBehaviour
 		HidePunchAdvice();
 
 		// Punches count only while idle and after the machine's 0.3 second punch cooldown.
-		if (state == Statement.Idle && GamblingMachine.instance.isPunchAllowed == true)
+		if (state == Statement.Idle && GamblingMachine.instance.isPunchAllowed)
 		{
 			GamblingMachine.instance.PlayPunched();
 

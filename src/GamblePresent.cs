@@ -147,7 +147,7 @@ public class GamblePresent : MonoBehaviour
 	{
 		yield return new WaitForSeconds(0.2f);
 		
-		if (IsPresentCool() == true)
+		if (IsPresentCool())
 		{
 			GamblingAnimation.instance.BurstParticles();
 		}

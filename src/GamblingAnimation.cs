@@ -31,7 +31,7 @@ public class GamblingAnimation : MonoBehaviour
 	/// </summary>
 	public void SpawnRefundedCoin()
 	{
-		GameObject _coin = (GameObject)Instantiate(refundedCoinPrefab, coinRespawnPoint.position, Quaternion.identity);
+		Instantiate(refundedCoinPrefab, coinRespawnPoint.position, Quaternion.identity);
 	}
 
 	/// <summary>

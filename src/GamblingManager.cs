@@ -13,8 +13,7 @@ public class GamblingManager : MonoBehaviour
 	void UpdateCoins()
 	{
 		// Requires CoinsStorage.instance; unlike GambleMaster there is no null check here.
-		string _coins = CoinsStorage.instance.GetCoins().ToString();
-		coinsLabel.text = _coins;
+		coinsLabel.text = CoinsStorage.instance.GetCoins().ToString();
 	}
 
 	public void OnBackButton()

@@ -1,8 +1,6 @@
 using System;
 
 [Serializable]
-
-
 public class WealthSerializableData {
 
 	/// <summary>

@@ -37,7 +37,7 @@ namespace Gambling
 					_iGamesPlayed++;
 
 					bool _win = GetSingleGame(_iProbability);
-					if (_win == true)
+					if (_win)
 					{
 						// Each new character moves one step along the probability sequence, capped
 						// at its last entry.

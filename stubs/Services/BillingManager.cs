@@ -80,7 +80,7 @@ namespace CylaLin
 		/// </summary>
 		IEnumerator Coroutine_Purchase(string _product)
 		{
-			GameObject _popup = Instantiate(purchasingProcessPopupPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+			GameObject _popup = Instantiate(purchasingProcessPopupPrefab, Vector3.zero, Quaternion.identity);
 
 			yield return new WaitForSeconds(secondsToAnswer);
 
