@@ -48,7 +48,7 @@ public class CharactersStore : MonoBehaviour
 
 	void Start()
 	{
-		ProcessAudioOnCharaterStoreStart();
+		ProcessAudioOnCharacterStoreStart();
 		ApplyBookmark();
 		DestroyAvatarMessage();
 
@@ -80,7 +80,7 @@ public class CharactersStore : MonoBehaviour
 	}
 
 
-	void ProcessAudioOnCharaterStoreStart()
+	void ProcessAudioOnCharacterStoreStart()
 	{
 		if( AudioController.instance != null )
 		{
@@ -149,10 +149,10 @@ public class CharactersStore : MonoBehaviour
 
 	public void OnNotEnoughtEggs()
 	{
-		StartCoroutine( Coroutine_NotEnoughtCoins() );
+		StartCoroutine( Coroutine_NotEnoughtEggs() );
 	}
 
-	IEnumerator Coroutine_NotEnoughtCoins()
+	IEnumerator Coroutine_NotEnoughtEggs()
 	{
 		int _times = 3 * 2;
 	

@@ -237,10 +237,10 @@ public class CoinsStore : MonoBehaviour
 
 	void Update()
 	{
-		PauseByEscape();
+		BackByEscape();
 	}
 
-	void PauseByEscape()
+	void BackByEscape()
 	{
 		if( Input.GetKeyDown( KeyCode.Escape ) )
 		{

@@ -4,9 +4,9 @@ using Gambling;
 
 public class CoinsStoreChicken : MonoBehaviour 
 {
-	enum Statement{ Chasing, Idle} Statement state = Statement.Idle;
+	enum State{ Chasing, Idle} State state = State.Idle;
 
-	bool coroutine = false;
+	bool isPreparingToGo = false;
 
 	public float delay;
 
@@ -29,10 +29,10 @@ public class CoinsStoreChicken : MonoBehaviour
 	{
 		switch( state )
 		{
-			case Statement.Chasing:
+			case State.Chasing:
 				Chase();
 				break;
-			case Statement.Idle:
+			case State.Idle:
 				Targeting();
 				break;
 		}
@@ -64,12 +64,12 @@ public class CoinsStoreChicken : MonoBehaviour
 	{
 		animatorComponent.SetTrigger( "idle" );
 
-		state = Statement.Idle;
+		state = State.Idle;
 	}
 
 	void Targeting()
 	{
-		if( target.position.x != transform.position.x && !coroutine )
+		if( target.position.x != transform.position.x && !isPreparingToGo )
 		{
 			StartCoroutine( PrepareToGo() );
 		}
@@ -79,12 +79,12 @@ public class CoinsStoreChicken : MonoBehaviour
 	{
 		animatorComponent.SetTrigger( "chase" );
 
-		state = Statement.Chasing;
+		state = State.Chasing;
 	}
 
 	IEnumerator PrepareToGo()
 	{
-		coroutine = true;
+		isPreparingToGo = true;
 
 		yield return new WaitForSeconds( delay );
 
@@ -92,7 +92,7 @@ public class CoinsStoreChicken : MonoBehaviour
 
 		yield return null;
 
-		coroutine = false;
+		isPreparingToGo = false;
 	}
 
 	public void ChangeTarget()

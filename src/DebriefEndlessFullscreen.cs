@@ -141,7 +141,7 @@ public class DebriefEndlessFullscreen : MonoBehaviour
 		progressionTasks = CompileProgressionTasks (oldScore, newScore); 
 		if (progressionTasks.Count > 0)
 		{
-			RunScenarionRewardingCups (); 
+			RunScenarioRewardingCups (); 
 		}
 		else
 		{
@@ -187,7 +187,7 @@ public class DebriefEndlessFullscreen : MonoBehaviour
 		return progressTasks; 
 	}
 
-	void RunScenarionRewardingCups()
+	void RunScenarioRewardingCups()
 	{
 		SetupAlignment (RibbonSetting.Progression); 
 		DisableDebriefControl ();

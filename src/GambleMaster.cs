@@ -10,7 +10,7 @@ public class GambleMaster : MonoBehaviour
 	public GameObject prefabOfPresent;
 	public AlignWithTextCanvasTwoPoint eggsAlignment;
 	GamblePresent presentComponent;
-	Statement state;
+	State state;
 	/// <summary>
 	/// Set to 15 on a duplicate result and reduced by one per refunded coin.
 	/// </summary>
@@ -25,7 +25,7 @@ public class GambleMaster : MonoBehaviour
 	IEnumerator coroutine_gainCoins;
 	public CanvasTravelingObjectSpawner eggsSpawner;
 
-	enum Statement
+	enum State
 	{
 		Idle,
 		Playing,
@@ -167,7 +167,7 @@ public class GambleMaster : MonoBehaviour
 		HidePunchAdvice();
 
 		// Punches count only while idle and after the machine's 0.3 second punch cooldown.
-		if (state == Statement.Idle && GamblingMachine.instance.isPunchAllowed)
+		if (state == State.Idle && GamblingMachine.instance.isPunchAllowed)
 		{
 			GamblingMachine.instance.PlayPunched();
 
@@ -221,7 +221,7 @@ public class GambleMaster : MonoBehaviour
 	/// </summary>
 	public void OnPlayButton() //just LOGIC! position/state animation is in GamblingAnimation!!!
 	{
-		if (IsCounsEnought())
+		if (IsCoinsEnought())
 		{
 			Play();
 			AudioController.instance.PlayUIButtonClick();
@@ -233,7 +233,7 @@ public class GambleMaster : MonoBehaviour
 		}
 	}
 
-	bool IsCounsEnought()
+	bool IsCoinsEnought()
 	{
 		if (CoinsStorage.instance != null)
 		{
@@ -306,7 +306,7 @@ public class GambleMaster : MonoBehaviour
 	{
 		StopIncreasingCoins();
 		SpendCoins();
-		state = Statement.Playing;
+		state = State.Playing;
 		InstantiatePresentPrefab(_commonResultType, _concreteResultType);
 		ProcessRefund(_commonResultType, _concreteResultType);
 		MachineStartAction();
@@ -442,7 +442,7 @@ public class GambleMaster : MonoBehaviour
 	void ShowButtonBack()
 	{
 		// Entering Present makes Back restart the machine instead of leaving the scene.
-		state = Statement.Present;
+		state = State.Present;
 		GamblingAnimation.instance.ButtonBackShow();
 	}
 
@@ -453,10 +453,10 @@ public class GambleMaster : MonoBehaviour
 		// Back does nothing while Playing, so the round cannot be left mid-animation.
 		switch (state)
 		{
-		case Statement.Idle:
+		case State.Idle:
 			GoBack();
 			break;
-		case Statement.Present:
+		case State.Present:
 			RestartGambling();
 			break;
 		}
@@ -481,7 +481,7 @@ public class GambleMaster : MonoBehaviour
 	/// </summary>
 	void RestartGambling()
 	{
-		state = Statement.Idle;
+		state = State.Idle;
 		GamblingMachine.instance.PlayIdle();
 
 		if (presentComponent != null) 

@@ -159,7 +159,7 @@ public class GamblePresent : MonoBehaviour
 				ShowGraphicsNewCharacter(concreteResultType);
 				break;
 			case Gambling.CommonResultType.Duplicate:
-				ShowGraphicsDuplacate(concreteResultType); 
+				ShowGraphicsDuplicate(concreteResultType); 
 				AudioController.instance.PlayTravelingEggsSpawn();
 				// The short pause lets the spawn sound start before the eggs appear.
 				yield return new WaitForSeconds(0.2f);
@@ -183,7 +183,7 @@ public class GamblePresent : MonoBehaviour
 		graphicsNewCharacter.SetActive(true);
 	}
 
-	void ShowGraphicsDuplacate(Gambling.ConcreteResultType _concreteType)
+	void ShowGraphicsDuplicate(Gambling.ConcreteResultType _concreteType)
 	{
 		GamblingAnimation.instance.ShowPunchHelper();
 		graphicsDuplicate.SetActive(true);

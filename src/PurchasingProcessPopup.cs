@@ -17,7 +17,7 @@ public class PurchasingProcessPopup : MonoBehaviour {
 	#region INTERFACE
 
 	/// <summary>
-	/// Displaies icon with success result and then hide and then destroy it.
+	/// Displays icon with success result and then hide and then destroy it.
 	/// </summary>
 	public void DisplaySuccess () {
 		StartCoroutine (Coroutine_Success ());
@@ -66,7 +66,7 @@ public class PurchasingProcessPopup : MonoBehaviour {
 
 	#endregion
 
-	#region POPUP BLOCKING AND ENABLIMG WINDOW CONTROL METHODS
+	#region POPUP BLOCKING AND ENABLING WINDOW CONTROL METHODS
 
 	void EnableParentWindowControl () {
 		EnableCharactersStoreControl ();

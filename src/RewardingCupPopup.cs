@@ -118,10 +118,10 @@ public class RewardingCupPopup : MonoBehaviour, IDestroyingDelegate
 	/// </summary>
 	void Update()
 	{
-		PauseByEscape();
+		CloseByEscape();
 	}
 
-	void PauseByEscape()
+	void CloseByEscape()
 	{
 		if (Input.GetKeyDown(KeyCode.Escape))
 		{

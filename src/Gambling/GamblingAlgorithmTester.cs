@@ -30,7 +30,7 @@ namespace Gambling
 				int _eggsScored = 0;
 
 				int _iSuccessfulIteration = 0;
-				int _chickensPurstached = 0;
+				int _iChickensPurchased = 0;
 
 				while(_currentChickensAmount > 0)
 				{
@@ -54,7 +54,7 @@ namespace Gambling
 						_eggsScored += eggsForDuplicate;
 						if (_eggsScored >= averageChickenPrice)
 						{
-							_chickensPurstached++;
+							_iChickensPurchased++;
 							_eggsScored -= averageChickenPrice;
 							_currentChickensAmount--;
 							// A bought character also moves the step, the same as a win.
@@ -68,7 +68,7 @@ namespace Gambling
 				}
 				_result += _iGamesPlayed;
 				_successfulIterations += _iSuccessfulIteration;
-				_chickensPurchased += _chickensPurstached;
+				_chickensPurchased += _iChickensPurchased;
 			}
 			Debug.Log("average total games played: " + (_result/iterations).ToString());
 			Debug.Log("average chickens winned: " + (_successfulIterations/iterations).ToString());
