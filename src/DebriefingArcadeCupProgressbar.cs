@@ -32,7 +32,7 @@ public class DebriefingArcadeCupProgressbar : MonoBehaviour
 		// way to endPointTransform.
 		targetx = GetXonProgressLine (_start, _end, _score);
 		// Reaching or passing the upper bound counts as earning the next cup.
-		achievement = _score >= _end;	
+		achievement = _score >= _end;
 
 		progressTransform.localPosition = Vector3.zero; 
 		SetupCupSprites (_start, _end); 
